@@ -131,15 +131,14 @@ namespace nsParameters
                                     break;
 
                                 case "distance":
-                                    // Any unrecognised distance name falls back to 1. Note that
-                                    // the matrix builder treats 1 as euclidean and rejects 2, so
-                                    // "manhattan" here does not reach a working algorithm there.
+                                    // Any unrecognised distance name falls back to 1. The values
+                                    // are the matrix builder's: 0 manhattan, 1 euclidean.
                                     distanceAlgorithm = 1;  //--euclidean
                                     string alg = Convert.ToString(parametervalue);
                                     if (alg == "euclidean")
                                         distanceAlgorithm = 1;
                                     if (alg == "manhattan")
-                                        distanceAlgorithm = 2;
+                                        distanceAlgorithm = 0;
                                     break;
                             }
                         }
