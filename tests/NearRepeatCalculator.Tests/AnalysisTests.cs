@@ -36,6 +36,9 @@ namespace NearRepeatCalculator.Tests
             Assert.Equal(observed, analysis.observed);
             foreach (float p in analysis.pValues)
                 Assert.InRange(p, 0.0499f, 1f);
+            //--- no pair is ever 400 to 800 apart: every run ties the observed 0, and 0/0 is NaN
+            Assert.Equal(1f, analysis.pValues[0, 2]);
+            Assert.True(float.IsNaN(analysis.knoxRatios[0, 2]));
             string folder = Path.GetDirectoryName(input);
             Assert.Equal(20, File.ReadAllLines(Path.Combine(folder, "incidents_long.csv")).Length);
             string html = File.ReadAllText(Path.Combine(folder, "incidents.htm"));
