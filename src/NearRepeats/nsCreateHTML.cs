@@ -212,9 +212,9 @@ namespace NearRepeats
 						break;
 				}
 				// locX is a time band index. Band 0 is the same day; band i covers
-				// >timebandwidth*i to timebandwidth*(i+1) days in this sentence.
-				tempInt = Convert.ToInt32(p.timebandwidth*locX);
-				if (tempInt == 0) 
+				// >timebandwidth*(i-1) to timebandwidth*i days, as in the table headers.
+				tempInt = Convert.ToInt32(p.timebandwidth*(locX-1));
+				if (locX == 0) 
 				{
 					strSummary += "on the same day as the initial incident. The chance of another incident is about ";
 				}
@@ -285,8 +285,8 @@ namespace NearRepeats
 				}
 
 				strSummary = @"The most over-represented repeat victimization range that is significant is ";
-                tempInt = Convert.ToInt32(p.timebandwidth * (locX));
-				if (tempInt == 0) 
+                tempInt = Convert.ToInt32(p.timebandwidth * (locX-1));
+				if (locX == 0) 
 				{
 					strSummary += "the same day. The chance of another incident is about ";
 				}

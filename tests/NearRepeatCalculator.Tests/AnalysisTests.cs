@@ -86,16 +86,21 @@ namespace NearRepeatCalculator.Tests
             stats[0, 1] = 0.05f;
             stats[1, 1] = 0.05f;
             odds[0, 1] = 2f;
-            odds[1, 1] = 1.5f;
+            odds[1, 1] = 3f;
             text = interpret(stats, odds);
             Assert.Contains("From >0 to 400 feet of an initial incident, near repeats are overrepresented for up to 7 days.", text);
+            //--- the peak lies in time band 1, headed ">0 to 7 days"
+            Assert.Contains("around the location to 400 feet and from >0 to 7 days after", text);
             Assert.Contains("No indication of repeat", text);
 
             fill(stats, odds);
             stats[0, 0] = 0.05f;
             odds[0, 0] = 2f;
+            stats[1, 0] = 0.05f;
+            odds[1, 0] = 3f;
             text = interpret(stats, odds);
             Assert.Contains("A significant and meaningful <b>repeat</b> victimization pattern found", text);
+            Assert.Contains("is from >0 to 7 days from an initial incident", text);
             Assert.Contains("No indication of near repeat", text);
         }
     }
