@@ -229,7 +229,7 @@ namespace nsLoadData
         public string fullPathNoExtension()
         {
             //--- create a folder path without extension; used in file generation... 
-            return (Path.GetDirectoryName(dataFilename) + "\\" + Path.GetFileNameWithoutExtension(dataFilename));
+            return (Path.GetDirectoryName(Path.GetFullPath(dataFilename)) + "\\" + Path.GetFileNameWithoutExtension(dataFilename));
         }
         public string fullPathAndFilename()
         {
