@@ -31,9 +31,8 @@ namespace nsCompleteSpaceTimeNearRepeatAnalysis
         {
             mainForm.timeAnalysisStarted = DateTime.Now;
 
-            //--- load by the full path, so that the outputs land beside the input
             data = new nsLoadData.nsLoadData();
-            int result = data.loadDataFile(Path.GetFullPath(parameters.inputFilename), 2);
+            int result = data.loadDataFile(parameters.inputFilename, 2);
             if (result != 0)
                 return result;
             if (data.numRecords == 0)
