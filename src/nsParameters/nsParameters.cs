@@ -39,7 +39,7 @@ namespace nsParameters
             {
                 // Arguments are appended in order, so parameter[0] is always the first
                 // command-line argument, which readParameterFile treats as the settings file name.
-                parameter.Add((string)s);
+                parameter.Add(s);
                 numParameters++;
             }
             return numParameters;
@@ -93,51 +93,44 @@ namespace nsParameters
                                     // An input file that does not exist leaves the name empty,
                                     // which later makes the sufficiency check fail with code 3.
                                     inputFilename = "";
-                                    string localinput = Convert.ToString(parametervalue);
-                                    if (File.Exists(localinput))
+                                    if (File.Exists(parametervalue))
                                     {
-                                        inputFilename = localinput;
+                                        inputFilename = parametervalue;
                                     }
                                     break;
 
                                 case "bandwidth":
                                     bandwidth = 0;
-                                    double tmpbandwidth = Convert.ToDouble(parametervalue);
-                                    bandwidth = tmpbandwidth;
+                                    bandwidth = Convert.ToDouble(parametervalue);
                                     break;
 
                                 case "bands":
                                     numberOfBands = 0;
-                                    int tmpnumberOfBands = Convert.ToInt32(parametervalue);
-                                    numberOfBands = tmpnumberOfBands;
+                                    numberOfBands = Convert.ToInt32(parametervalue);
                                     break;
 
                                 case "timebandwidth":
                                     timebandwidth = 0;
-                                    double tmptimebandwidth = Convert.ToDouble(parametervalue);
-                                    timebandwidth = tmptimebandwidth;
+                                    timebandwidth = Convert.ToDouble(parametervalue);
                                     break;
 
                                 case "timebands":
                                     numberOfTimebands = 0;
-                                    int tmpnumberOfTimebands = Convert.ToInt32(parametervalue);
-                                    numberOfTimebands = tmpnumberOfTimebands;
+                                    numberOfTimebands = Convert.ToInt32(parametervalue);
                                     break;
 
                                 case "iterations":
                                     iterations = 0;
-                                    int tmpiterations = Convert.ToInt32(parametervalue);
-                                    iterations = tmpiterations;
+                                    iterations = Convert.ToInt32(parametervalue);
                                     break;
 
                                 case "distance":
                                     // Any unrecognised distance name falls back to 1. The values
                                     // are the matrix builder's: 0 manhattan, 1 euclidean.
                                     distanceAlgorithm = 1;  //--euclidean
-                                    string alg = Convert.ToString(parametervalue);
-                                    if (alg == "euclidean")
+                                    if (parametervalue == "euclidean")
                                         distanceAlgorithm = 1;
-                                    if (alg == "manhattan")
+                                    if (parametervalue == "manhattan")
                                         distanceAlgorithm = 0;
                                     break;
                             }
