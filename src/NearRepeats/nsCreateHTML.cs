@@ -27,8 +27,8 @@ namespace NearRepeats
         /// <param name="arrStats">The p-value array of odds ratios.</param>
         /// <param name="arrOdds">The values of the odds ratios.</param>
         /// <param name="p">The parameters object from the rest of the program.</param>
-        /// <param name="intDistanceMetric">The spatial metric being used in the analysis.</param>
-        public void InterpretResults(float[,] arrStats, float[,] arrOdds, nsParameters.nsParameters p, int intDistanceMetric)
+        /// <param name="intDistanceUnits">The type of units used by the spatial band width.</param>
+        public void InterpretResults(float[,] arrStats, float[,] arrOdds, nsParameters.nsParameters p, int intDistanceUnits)
 		{
 			float ODDS_THRESHOLD=1.2F;		// Reads across p-value table
 			float SIG_THRESHOLD=0.05F;
@@ -92,7 +92,7 @@ namespace NearRepeats
                         There may be crime prevention value in addressing this pattern. </p>
                         ";
                 // Explain results
-                bool BothBack = false;
+                bool bandReported = false;
 				// Only the first contiguous group of affected spatial bands is described. After an
 				// affected band has been reported, the first unaffected band ends the loop.
 				for (int k=1; k<p.numberOfBands+2; k++) 
@@ -106,7 +106,7 @@ namespace NearRepeats
 						strSummary = strSummary + "From >" + tempInt.ToString() + " to ";
 
 						tempInt = Convert.ToInt32(p.bandwidth * k);
-						switch (intDistanceMetric) 
+						switch (intDistanceUnits) 
 						{
 							case 1:
                                 strSummary = strSummary + tempInt.ToString() + " feet of an initial incident, near repeats are overrepresented ";
@@ -131,9 +131,9 @@ namespace NearRepeats
 						{
 							strSummary = strSummary + "for up to " + tempInt.ToString() + " days. <br>";
 						}
-						BothBack = true;
+						bandReported = true;
 					}
-                    else if (BothBack == true)
+                    else if (bandReported == true)
                     { // lets get out of here as quickly as possible once we start
                         // finding data
                         break;
@@ -199,7 +199,7 @@ namespace NearRepeats
 					strSummary += ">"+tempInt.ToString();
 				}
 				tempInt = Convert.ToInt32(p.bandwidth*locY);
-				switch (intDistanceMetric) 
+				switch (intDistanceUnits) 
 				{
 					case 1:
 						strSummary += " to "+tempInt.ToString()+" feet and ";
