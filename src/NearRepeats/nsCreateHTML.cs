@@ -424,7 +424,7 @@ namespace NearRepeats
 			float iterationCount=1F/(parameters.iterations+1F);
 			// Rounding to 3 places makes this match p-values stored at that precision. The exact
 			// float equality test in the table loops relies on it.
-			iterationCount = (float)System.Math.Round((double)iterationCount,3);
+			iterationCount = (float)Math.Round(iterationCount,3);
 
 			
 			double intFrom;
@@ -785,10 +785,9 @@ namespace NearRepeats
 						strTemp01=@"
 							<td scope=""row""><div align=""center"" ";
 					}
-						long value = observedTable[q, p];
 						strTemp01+=@" class=""notsign"">";
 
-					strTemp02 = value.ToString("0");
+					strTemp02 = observedTable[q, p].ToString("0");
 					strTemp01=strTemp01+strTemp02+@"</div></th>";
 					output.Add(strTemp01);
 				}
@@ -913,8 +912,7 @@ namespace NearRepeats
 			// The elapsed time is measured from mainForm.timeAnalysisStarted up to the point the
 			// report is generated. Hours wrap after a day, because only the Hours, Minutes and
 			// Seconds parts are printed.
-			DateTime d=DateTime.Now;
-			TimeSpan elapsed = d.Subtract(mainForm.timeAnalysisStarted);
+			TimeSpan elapsed = DateTime.Now.Subtract(mainForm.timeAnalysisStarted);
 			strTemp01=strTemp01+elapsed.Hours.ToString()+" hours, "+elapsed.Minutes.ToString()+" minutes and ";
 			strTemp01=strTemp01+elapsed.Seconds.ToString()+" seconds.";
 			strTemp01+=@"</p>
